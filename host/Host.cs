@@ -68,7 +68,9 @@ public class Host
 
     public GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 
-    public T Get<T>() => Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+    public T Get<T>() => All<T>().FirstOrDefault();
+
+    IEnumerable<T> All<T>() => Engine.objects.Select(o => o.GetComponent<T>()).Where(c => c != null);
 
     public string State()
     {
@@ -76,7 +78,7 @@ public class Host
         if (Engine.scene == "Menu")
             return s + $", character State {Get<PlayerManager>().GetComponent<Animator>().GetInteger("State")}";
         if (Engine.scene == "Levels")
-            return s + $", open [{string.Join(", ", Engine.objects.Select(o => o.GetComponent<Level>()).Where(l => l?.Locked == false).Select(l => l.LeveLId))}]";
+            return s + $", open [{string.Join(", ", All<Level>().Where(l => !l.Locked).Select(l => l.LeveLId))}]";
         var player = Get<PlayerManager1>();
         return s + $", player {(player.gameObject.activeSelf ? "" : "hidden ")}at {player.transform.position} scale {player.transform.localScale.x} State {player.GetComponent<Animator>().GetInteger("State")}, \"{player.cointext.text}\""
             + $", cameras {Get<CameraCtrl>().transform.position} {Get<camcntrl2>().transform.position}, saw {UnityEngine.Object.FindObjectOfType<sawRotation>()?.transform.eulerAngles.z}";
