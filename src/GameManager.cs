@@ -129,9 +129,9 @@ public class GameManager : MonoBehaviour
 
        
 
-        // The unlock count grows only if the new level is at most one past it, e.g. ulevels 2 and
+        // The unlock count grows only if the new level is one past it, e.g. ulevels 2 and
         // level 3 gives ulevels 3.
-        if ((PlayerPrefs.GetInt("level") <= (PlayerPrefs.GetInt("ulevels") + 1)))
+        if ((PlayerPrefs.GetInt("level") == (PlayerPrefs.GetInt("ulevels") + 1)))
 
         {
             PlayerPrefs.SetInt("ulevels", PlayerPrefs.GetInt("ulevels") + 1);

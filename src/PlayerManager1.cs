@@ -185,6 +185,7 @@ public class PlayerManager1 : MonoBehaviour
         {
             isGrounded = true;
             canDoubleJump = false;
+            CancelInvoke("EnableDoubleJump");
             jumping = false;
             anim.SetInteger("State", 0);
         }
@@ -193,6 +194,7 @@ public class PlayerManager1 : MonoBehaviour
         {
             isGrounded = true;
             canDoubleJump = false;
+            CancelInvoke("EnableDoubleJump");
             jumping = false;
             anim.SetInteger("State", 0);
         }

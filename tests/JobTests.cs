@@ -127,11 +127,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Next_LeavesUlevelsWhenNewLevelIsMoreThanOnePastIt()
+    public void Next_LeavesUlevelsWhenNewLevelIsNotOnePastIt()
     {
         Play(3, 1);
         Run("touch Player Finish_Level4", "click Next");
         Assert.Equal((4, 1), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("ulevels")));
+        Play(0, 2);
+        Run("touch Player Finish", "click Next");
+        Assert.Equal((1, 2), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("ulevels")));
     }
 
     [Fact]
@@ -191,6 +194,11 @@ public class JobTests
         Assert.Equal(0, State("Player"));
         Run("click Jump");
         Assert.Equal(3, Count("plays Jump"));
+        Run("touch Player Ground", "frame 3");
+        body.velocity = new Vector2(0, 0);
+        Run("click Jump");
+        Assert.Equal(rising, body.velocity.y);
+        Assert.Equal(4, Count("plays Jump"));
     }
 
     [Fact]

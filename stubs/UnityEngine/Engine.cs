@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly List<(float due, Action act)> later = new List<(float, Action)>();
+        static readonly List<(float due, Action act, object owner, string name)> later = new List<(float, Action, object, string)>();
         static Action<string> buildScene;
         internal static string sceneToLoad;
 
@@ -79,7 +79,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Later(float seconds, Action act) => later.Add((Time.time + seconds, act));
+        internal static void Later(float seconds, Action act, object owner = null, string name = null) =>
+            later.Add((Time.time + seconds, act, owner, name));
+
+        internal static void Cancel(object owner, string name) => later.RemoveAll(l => l.owner == owner && l.name == name);
 
         internal static void Remove(GameObject obj)
         {

@@ -88,7 +88,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) => Engine.Later(time, () => Call(methodName, null));
+        public void Invoke(string methodName, float time) => Engine.Later(time, () => Call(methodName, null), this, methodName);
+
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         // As in the engine, an exception in a script is logged and the game goes on.
         internal void Call(string methodName, object value)
