@@ -67,7 +67,7 @@ public class PlayerManager1 : MonoBehaviour
     void Update()
     {
         // Rewritten every frame so coins from crates and rings show at once.
-        cointext.text = string.Empty + PlayerManager1.coins + " Coins";
+        cointext.text = coins + " Coins";
 
 
 
